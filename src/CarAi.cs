@@ -1,0 +1,58 @@
+using UnityEngine;
+
+
+public class CarAi : MonoBehaviour
+{
+    GameObject Ball;
+    NavMeshAgent nav;
+    AiBallCheck AiBallCheck;
+    Rigidbody carRigibody;
+    BallScript ballS;
+    public bool insideD;
+    [HideInInspector]
+    public Transform WheelFL;
+    public Transform WheelFR;
+    public Transform WheelRL;
+    public Transform WheelRR;
+
+
+
+    private void Awake()
+    {
+        carRigibody = GetComponent<Rigidbody>();
+        AiBallCheck = GetComponentInChildren<AiBallCheck>();
+        Ball = GameObject.FindGameObjectWithTag("Ball");
+        ballS = Ball.GetComponent<BallScript>();
+        nav = GetComponent<NavMeshAgent>();
+    }
+
+    void Update()
+    {
+
+        // With no ball ahead, velocity is zeroed and the navmesh agent steers toward the ball's
+        // aim point; with the ball ahead it pushes forward at 39000.
+        if (AiBallCheck.ballInfront == false)
+        {
+            carRigibody.velocity = Vector3.zero;
+            nav.SetDestination(ballS.ballCross.posHair.position);
+
+        }else
+        {
+            carRigibody.AddForce(transform.forward * 39000);
+        }
+
+       
+        RotateWheel();
+
+
+    }
+    void RotateWheel()
+    {
+        // Spin follows the agent's speed, not rigidbody speed, so wheels stay still while pushing.
+        WheelFL.Rotate(nav.velocity.magnitude * Time.deltaTime * 120, 0, 0);
+        WheelFR.Rotate(nav.velocity.magnitude * Time.deltaTime * 120, 0, 0);
+        WheelRL.Rotate(nav.velocity.magnitude * Time.deltaTime * 120, 0, 0);
+        WheelRR.Rotate(nav.velocity.magnitude * Time.deltaTime * 120, 0, 0);
+    }
+
+}
