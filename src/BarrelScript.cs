@@ -31,8 +31,11 @@ public class BarrelScript : MonoBehaviour
                 barrelBlast.Stop();
                 barrelBlast.Play();
 
-                // Throws if nothing is subscribed to OnBlast.
-                OnBlast(this.gameObject);
+                // Raised only when something listens.
+                if (OnBlast != null)
+                {
+                    OnBlast(this.gameObject);
+                }
                 // Hidden and collider disabled rather than destroyed, so one barrel blasts once
                 // and stays in the scene.
                 barrelMesh.enabled = false;

@@ -5,8 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// A tournament variant of GameManger with no goal event subscription, so GameEndCheck is only
-/// reached if invoked elsewhere.
+/// A tournament variant of GameManger; like it, each goal leads to GameEndCheck 1 second later.
 /// </summary>
 public class TornamentManager : MonoBehaviour
 {
@@ -76,6 +75,21 @@ public class TornamentManager : MonoBehaviour
         StartCoroutine(StartSpawn());
     }
 
+    private void OnEnable()
+    {
+        Goal.OnGoal += OnGoal;
+    }
+
+    private void OnDisable()
+    {
+        Goal.OnGoal -= OnGoal;
+    }
+
+    private void OnGoal(GameObject gl)
+    {
+        Invoke("GameEndCheck", 1);
+    }
+
     IEnumerator StartSpawn()
     {
         for (int i = 0; i <= 3; i++)
@@ -85,8 +99,7 @@ public class TornamentManager : MonoBehaviour
             Debug.Log(i);
         }
         countDownText.text = "Go";
-        // Always spawns car index 2, ignoring the selected car.
-        Instantiate(playerCar[2]);
+        Instantiate(playerCar[Difficulty.CarIndex]);
         yield return new WaitForSeconds(1.5f);
         countDownText.text = "";
     }
