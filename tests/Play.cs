@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -13,7 +15,21 @@ static class Play
         foreach (string command in commands) Commands.Do(command);
     }
 
+    // What the game writes to standard output meanwhile.
+    public static string Output(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { Do(commands); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
     public static GameObject Tagged(string tag) => GameObject.FindGameObjectWithTag(tag);
 
-    public static T Find<T>() where T : Object => Object.FindObjectsOfType<T>()[0];
+    public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectsOfType<T>()[0];
+
+    public static void Near(Vector3 expected, Vector3 actual, float within = 0.05f) =>
+        Assert.True((expected - actual).magnitude < within, $"expected {expected}, was {actual}");
 }
