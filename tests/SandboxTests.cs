@@ -17,6 +17,7 @@ public class SandboxTests
     [InlineData(false, false, true)]
     public void ObjectRotationTurnsOnEachAxis(bool x, bool y, bool z)
     {
+        Time.timeScale = 1;
         Do("load 0");
         var turning = Find<ObjectRotation>();
         (turning.x, turning.y, turning.z, turning.speed) = (x, y, z, 90);

@@ -234,7 +234,7 @@ namespace UnityEngine
                 }
                 if (enter < 0 || enter > maxDistance || enter >= best) continue;
                 best = enter;
-                hitInfo = new RaycastHit { point = ray.origin + d * enter, collider = c, distance = enter };
+                hitInfo = new RaycastHit { point = ray.origin + d * enter, collider = c };
             }
             return hitInfo.collider != null;
         }

@@ -169,6 +169,5 @@ namespace UnityEngine
     {
         public Vector3 point;
         public Collider collider;
-        public float distance;
     }
 }

@@ -5,9 +5,8 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        internal Scene(int buildIndex, string name) { this.buildIndex = buildIndex; this.name = name; }
+        internal Scene(string name) => this.name = name;
 
-        public int buildIndex { get; }
         public string name { get; }
         public string path => "Assets/" + name + ".unity";
     }
@@ -19,7 +18,7 @@ namespace UnityEngine.SceneManagement
 
         // By the scene's name or path.
         public static void LoadScene(string sceneName) =>
-            Host.pending = Host.scenes.First(s => s.Value.name == sceneName || new Scene(s.Key, s.Value.name).path == sceneName).Key;
+            Host.pending = Host.scenes.First(s => s.Value.name == sceneName || new Scene(s.Value.name).path == sceneName).Key;
 
         public static Scene GetActiveScene() => Host.active;
         public static Scene GetSceneAt(int index) => Host.active;
