@@ -42,6 +42,13 @@ public static class Scenes
         return panel;
     }
 
+    // As the inspector sets a component's public fields by name: one hidden from it stays unset.
+    static void Inspect(Component target, Dictionary<string, object> parts)
+    {
+        foreach (var field in target.GetType().GetFields())
+            if (parts.TryGetValue(field.Name, out object part) && !field.IsDefined(typeof(HideInInspector), false)) field.SetValue(target, part);
+    }
+
     static void SetPrivate(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
@@ -123,9 +130,7 @@ public static class Scenes
         };
         resetPanel.SetActive(false);
         var managers = Make("Managers");
-        var game = managers.AddComponent(manager);
-        foreach (var field in manager.GetFields())
-            if (parts.TryGetValue(field.Name, out object part)) field.SetValue(game, part);
+        Inspect(managers.AddComponent(manager), parts);
         managers.AddComponent(analytics);
 
         var enemies = managers.AddComponent<EnemyManager>();
@@ -192,10 +197,13 @@ public static class Scenes
         enemy.AddComponent<NavMeshAgent>();
         enemy.AddComponent<Rigidbody>().mass = 1000;
         enemy.AddComponent<BoxCollider>().size = new Vector3(2, 1, 4);
-        ai.WheelFL = Make("WheelFL", enemy.transform, -1, -0.2f, 1.5f).transform;
-        ai.WheelFR = Make("WheelFR", enemy.transform, 1, -0.2f, 1.5f).transform;
-        ai.WheelRL = Make("WheelRL", enemy.transform, -1, -0.2f, -1.5f).transform;
-        ai.WheelRR = Make("WheelRR", enemy.transform, 1, -0.2f, -1.5f).transform;
+        Inspect(ai, new Dictionary<string, object>
+        {
+            ["WheelFL"] = Make("WheelFL", enemy.transform, -1, -0.2f, 1.5f).transform,
+            ["WheelFR"] = Make("WheelFR", enemy.transform, 1, -0.2f, 1.5f).transform,
+            ["WheelRL"] = Make("WheelRL", enemy.transform, -1, -0.2f, -1.5f).transform,
+            ["WheelRR"] = Make("WheelRR", enemy.transform, 1, -0.2f, -1.5f).transform,
+        });
         Make("Front", enemy.transform, 0, 0, 2.1f).AddComponent<AiBallCheck>();
         return enemy;
     }

@@ -9,7 +9,6 @@ public class CarAi : MonoBehaviour
     Rigidbody carRigibody;
     BallScript ballS;
     public bool insideD;
-    [HideInInspector]
     public Transform WheelFL;
     public Transform WheelFR;
     public Transform WheelRL;
