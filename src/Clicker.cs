@@ -35,8 +35,10 @@ public class Clicker : MonoBehaviour
 
     private void OnTriggerStay(Collider cols)
     {
-        // Doubles every physics step while overlapping, so scale 1 passes 3 on the second step.
-        cols.gameObject.transform.localScale *= 2 ;
+        // Doubles every physics step while overlapping until past 3, so scale 1 passes 3 on the
+        // second step.
+        if (cols.gameObject.transform.localScale.x <= 3)
+            cols.gameObject.transform.localScale *= 2 ;
         if(cols.gameObject.transform.localScale.x > 3)
         {
             EndGame();

@@ -37,6 +37,7 @@ public class SandboxTests
         Assert.DoesNotContain("ended", log);
         Assert.Contains("ended", Output("wait 1.5"));
         Assert.True(clicker.position.x < -4);
+        Assert.InRange(GameObject.Find("FarButton").transform.localScale.x, 3, 6);
     }
 
     [Fact]
