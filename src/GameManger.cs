@@ -188,8 +188,7 @@ public class GameManger : MonoBehaviour
         {
            
             resetPanel.SetActive(true);
-            // Near-frozen time after the match ends; the next scene load runs on WaitForSeconds,
-            // which uses scaled time, so 0.5 seconds there takes far longer.
+            // Near-frozen time after the match ends; the next scene load waits in real time.
             Time.timeScale = 0.04f;
             gameEnd = true;
             if (Difficulty.tornament)
@@ -279,7 +278,7 @@ public class GameManger : MonoBehaviour
 
     IEnumerator wait1()
     {
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSecondsRealtime(0.5f);
      
         AdmobAd.Instance().ShowInterstitialAd();
         SceneManager.LoadScene(2);

@@ -114,7 +114,7 @@ public class Scenemanager : MonoBehaviour
     /// </summary>
     IEnumerator wait()
     {
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSecondsRealtime(0.5f);
     
         AdmobAd.Instance().ShowInterstitialAd();
         SceneManager.LoadScene(1);
@@ -123,7 +123,7 @@ public class Scenemanager : MonoBehaviour
     }
     IEnumerator wait3()
     {
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSecondsRealtime(0.5f);
     
         AdmobAd.Instance().ShowInterstitialAd();
         SceneManager.LoadScene(2);
@@ -147,7 +147,7 @@ public class Scenemanager : MonoBehaviour
 
     IEnumerator wait2()
     {
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSecondsRealtime(0.5f);
         AdmobAd.Instance().ShowInterstitialAd();
         SceneManager.LoadScene(0);
         AdsHandler.Instance.LoadAd();

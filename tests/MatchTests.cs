@@ -113,7 +113,7 @@ public class MatchTests
         Do("move Ball 0 1 -115.9", "wait 5.5");
         Assert.True(game.nextMatchBn.gameObject.activeSelf && game.Add.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("Won"));
-        Do("click GameManger NextMatch", "wait 13");
+        Do("click GameManger NextMatch", "wait 0.6");
         Assert.Equal((1, "Matche : 1"), (Difficulty.matches, Find<GameManger>().MatchText.text));
         game = Find<GameManger>();
         Do("wait 0.1", "move Ball 0 1 -115.9", "wait 5.5");

@@ -87,9 +87,12 @@ public class MenuTests
         Assert.True(Find<Scenemanager>().loading.activeSelf);
         Assert.Contains("Ad: interstitial shown", Output("wait 0.6"));
         Assert.Equal(("QuickMatch", false, 1), (SceneManager.GetActiveScene().name, Difficulty.tornament, Difficulty.matches));
+        // The time scale a finished match leaves; the new match resets it, so it is set again.
         var game = Find<GameManger>();
+        Time.timeScale = 0.04f;
         Assert.Contains("Ad: interstitial shown", Output("click Scenemanager Restart", "wait 0.6"));
         Assert.NotSame(game, Find<GameManger>());
+        Time.timeScale = 0.04f;
         Do("click Scenemanager MainMenu", "wait 0.6");
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
     }
@@ -103,7 +106,10 @@ public class MenuTests
             Difficulty.matches, Difficulty.tornamentId, Difficulty.tornament));
         Difficulty.goals = 9;
         Difficulty.matches = 1;
+        var game = Find<GameManger>();
+        Time.timeScale = 0.04f;
         Do("click Scenemanager RestartTornament", "wait 0.6");
+        Assert.NotSame(game, Find<GameManger>());
         Assert.Equal(("Tournament", 2, 2, 2), (SceneManager.GetActiveScene().name, Difficulty.goals, Difficulty.matches, Difficulty.tornamentId));
     }
 }

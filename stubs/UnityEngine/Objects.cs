@@ -196,7 +196,7 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal string method;
         internal bool stopped, fixedStep;
-        internal float due;
+        internal float due, realDue;
         internal int frame;
     }
 
@@ -204,6 +204,13 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+
+    // Counts real seconds, whatever Time.timeScale is.
+    public sealed class WaitForSecondsRealtime
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float seconds) => this.seconds = seconds;
     }
 
     public sealed class WaitForFixedUpdate { }
