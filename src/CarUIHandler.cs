@@ -77,6 +77,11 @@ public class CarUIHandler : MonoBehaviour
 		Goal.OnGoal -= OnGoal;
 	}
 
+	void OnDestroy ()
+	{
+		BoostManager.OnCarEnabled -= OnCarEnabled;
+	}
+
 	public void OnBoostStart ()
 	{
 		if (Car != null) {
