@@ -40,8 +40,7 @@ public class EnemyManager : MonoBehaviour
         yield return new WaitForSeconds(3);
         for (int i = 0; i < level; i++)
         {
-            Quaternion rotation = Quaternion.Euler(Vector3.zero);
-            GameObject enemyObj = Instantiate(enemyPrefabs, eneySpawnPos[i].position, rotation) as GameObject;
+            GameObject enemyObj = Instantiate(enemyPrefabs, eneySpawnPos[i].position, Quaternion.identity);
             // Only tournament 2 overrides agent speed and acceleration, so its enemies drive at
             // 30.
             if (Difficulty.tornament && Difficulty.tornamentId == 2)

@@ -6,7 +6,6 @@ public class Goal : MonoBehaviour
 {
 
     public int goalID;
-    private int gal;
 
     GoalManager goalManager;
     public delegate void Goaled(GameObject gol);
@@ -55,8 +54,7 @@ public class Goal : MonoBehaviour
     void UpdateGoal()
     {
         // goalID 1 scores for the player and 2 for the enemy; any other value changes no count.
-        gal = goalID;
-        switch (gal)
+        switch (goalID)
         {
             case 1:
                 {

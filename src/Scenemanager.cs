@@ -28,7 +28,7 @@ public class Scenemanager : MonoBehaviour
         ModeSelection.SetActive(false);
         // Tournament 2 unlocks once the saved win value is at least 1, meaning tournament 1 was
         // won.
-        tornament2.interactable = PlayerPrefs.GetInt("Won") >= 1 ? true : false ;
+        tornament2.interactable = PlayerPrefs.GetInt("Won") >= 1;
         tornamentSelectionPanel.SetActive(true);
     }
     public void ModeSelect()

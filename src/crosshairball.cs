@@ -17,7 +17,6 @@ public class CrossHairBall {
 
 	public void MoveCrossHair () {
 		Vector3 targetPos;
-		targetPos = new Vector3 ();
 		// The ray goes straight down from the ball for up to 100 units. With no hit, the marker
 		// keeps its last position.
 		Ray ballRay = new Ray (transBall.position, -Vector3.up);
