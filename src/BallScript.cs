@@ -82,7 +82,7 @@ public class BallScript : MonoBehaviour
 		Goal.OnGoal -= OnGoal;
 	}
 
-	void OnGoal(GameObject gol)
+	void OnGoal(GameObject goal)
 	{
 		goaled = true;
 		// The ball is hidden and frozen so it cannot score again during the 3 s reset.

@@ -6,7 +6,7 @@ public class CarAi : MonoBehaviour
     GameObject Ball;
     NavMeshAgent nav;
     AiBallCheck AiBallCheck;
-    Rigidbody carRigibody;
+    Rigidbody carRigidbody;
     BallScript ballS;
     public bool insideD;
     public Transform WheelFL;
@@ -18,7 +18,7 @@ public class CarAi : MonoBehaviour
 
     private void Awake()
     {
-        carRigibody = GetComponent<Rigidbody>();
+        carRigidbody = GetComponent<Rigidbody>();
         AiBallCheck = GetComponentInChildren<AiBallCheck>();
         Ball = GameObject.FindGameObjectWithTag("Ball");
         ballS = Ball.GetComponent<BallScript>();
@@ -32,12 +32,12 @@ public class CarAi : MonoBehaviour
         // aim point; with the ball ahead it pushes forward at 39000.
         if (AiBallCheck.ballInfront == false)
         {
-            carRigibody.velocity = Vector3.zero;
+            carRigidbody.velocity = Vector3.zero;
             nav.SetDestination(ballS.ballCross.posHair.position);
 
         }else
         {
-            carRigibody.AddForce(transform.forward * 39000);
+            carRigidbody.AddForce(transform.forward * 39000);
         }
 
        

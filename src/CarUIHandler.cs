@@ -6,7 +6,7 @@ public class CarUIHandler : MonoBehaviour
 	private BoostManager bM;
 	private RCCCarControllerV2 carCon;
 	private GameObject Car;
-	private Rigidbody carRigidody;
+	private Rigidbody carRigidbody;
 
 
 	public Image goalImage;
@@ -58,15 +58,15 @@ public class CarUIHandler : MonoBehaviour
 	{
 		Car = GameObject.FindGameObjectWithTag ("Player");
 		carCon = Car.GetComponent<RCCCarControllerV2> ();
-		carRigidody = Car.GetComponent<Rigidbody> ();
+		carRigidbody = Car.GetComponent<Rigidbody> ();
 		bM = Car.GetComponent<BoostManager> ();
 	}
 
 	public void Jump ()
 	{
 		if (Car != null && timer >= timeBetweenJumps) {
-			carRigidody.AddRelativeForce (-transform.forward * 2 + Vector3.up * 400000);
-			carRigidody.angularVelocity = new Vector3 (0, 0, -30);
+			carRigidbody.AddRelativeForce (-transform.forward * 2 + Vector3.up * 400000);
+			carRigidbody.angularVelocity = new Vector3 (0, 0, -30);
 			timer = 0;
 		}
 

@@ -6,17 +6,17 @@ public class Clicker : MonoBehaviour
     public float movValue;
     Vector3 newPos;
 
-    bool canMve;
+    bool canMove;
     void Start()
     {
-        canMve = false;
+        canMove = false;
         // Follows the mouse only after a 3-second delay.
         Invoke("AllowToMove",3);
     }
 
     void Update()
     {
-        if (!canMve)
+        if (!canMove)
             return;
        Move();
     }
@@ -30,7 +30,7 @@ public class Clicker : MonoBehaviour
     }
     void AllowToMove()
     {
-        canMve = true;
+        canMove = true;
     }
 
     private void OnTriggerStay(Collider cols)

@@ -120,7 +120,7 @@ public class GameManger : MonoBehaviour
         Goal.OnGoal -= OnGoal;
     }
 
-    private           void OnGoal(GameObject gl)
+    private void OnGoal(GameObject goal)
     {
        // Delayed 1 second of scaled time; with the goal's 0.2 time scale this takes about 5 real
        // seconds, so the score updates first.

@@ -8,7 +8,7 @@ public class Goal : MonoBehaviour
     public int goalID;
 
     GoalManager goalManager;
-    public delegate void Goaled(GameObject gol);
+    public delegate void Goaled(GameObject goal);
     public static event Goaled OnGoal;
     private GameObject goalEffect;
     private GameObject ball;

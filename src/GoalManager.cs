@@ -31,9 +31,9 @@ public class GoalManager : MonoBehaviour
       
     }
 
-    private void OnGoal(GameObject gol)
+    private void OnGoal(GameObject goal)
     {
-        // Delayed so the counts incremented in Goal.UpdateScore, which runs right after the event,
+        // Delayed so the counts incremented in Goal.UpdateGoal, which runs right after the event,
         // are shown.
         Invoke("UpdateScore", 0.3f);
        

@@ -85,7 +85,7 @@ public class TornamentManager : MonoBehaviour
         Goal.OnGoal -= OnGoal;
     }
 
-    private void OnGoal(GameObject gl)
+    private void OnGoal(GameObject goal)
     {
         Invoke("GameEndCheck", 1);
     }
