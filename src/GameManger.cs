@@ -273,17 +273,17 @@ public class GameManger : MonoBehaviour
         // Decremented before the reload so the new scene shows the lowered match count.
         Difficulty.matches--;
         loading.SetActive(true);
-        StartCoroutine(wait1());
+        StartCoroutine(LoadNextMatch());
     }
 
-    IEnumerator wait1()
+    IEnumerator LoadNextMatch()
     {
         yield return new WaitForSecondsRealtime(0.5f);
      
         AdmobAd.Instance().ShowInterstitialAd();
         SceneManager.LoadScene(2);
         AdsHandler.Instance.LoadAd();
-        StopCoroutine("wait1");
+        StopCoroutine("LoadNextMatch");
        
     }
 

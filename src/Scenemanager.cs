@@ -68,7 +68,7 @@ public class Scenemanager : MonoBehaviour
         Difficulty.matches = 1;
         Difficulty.tornament = false;
         loading.SetActive(true);
-        StartCoroutine(wait());
+        StartCoroutine(LoadQuickMatch());
     }
 
 
@@ -83,12 +83,12 @@ public class Scenemanager : MonoBehaviour
         Difficulty.tornament = true;
         loading.SetActive(true);
        
-        StartCoroutine(wait1());
+        StartCoroutine(LoadTournament());
     }
     public void MainMenu()
     {
         loading.SetActive(true);
-        StartCoroutine(wait2());
+        StartCoroutine(LoadMainMenu());
     }
 
     /// <summary>
@@ -99,29 +99,29 @@ public class Scenemanager : MonoBehaviour
         Difficulty.goals = goals;
         Difficulty.matches = matches;
         loading.SetActive(true);
-        StartCoroutine(wait3());
+        StartCoroutine(ReloadTournament());
     }
 
     public void Restart()
     {
         loading.SetActive(true);
-        StartCoroutine(wait());
+        StartCoroutine(LoadQuickMatch());
     }
 
 
     /// <summary>
     /// Scene 1 is the quick match, 2 the tournament and 0 the menu; the ad is shown before loading.
     /// </summary>
-    IEnumerator wait()
+    IEnumerator LoadQuickMatch()
     {
         yield return new WaitForSecondsRealtime(0.5f);
     
         AdmobAd.Instance().ShowInterstitialAd();
         SceneManager.LoadScene(1);
         AdsHandler.Instance.LoadAd();
-        StopCoroutine("wait");
+        StopCoroutine("LoadQuickMatch");
     }
-    IEnumerator wait3()
+    IEnumerator ReloadTournament()
     {
         yield return new WaitForSecondsRealtime(0.5f);
     
@@ -129,28 +129,28 @@ public class Scenemanager : MonoBehaviour
         SceneManager.LoadScene(2);
         AdsHandler.Instance.LoadAd();
         // The name here differs from this coroutine's own name.
-        StopCoroutine("wait");
+        StopCoroutine("LoadQuickMatch");
     }
 
 
-    IEnumerator wait1()
+    IEnumerator LoadTournament()
     {
         yield return new WaitForSeconds(0.5f);
     
         AdmobAd.Instance().ShowInterstitialAd();
         SceneManager.LoadScene(2);
         AdsHandler.Instance.LoadAd();
-        StopCoroutine("wait1");
+        StopCoroutine("LoadTournament");
 
     }
 
 
-    IEnumerator wait2()
+    IEnumerator LoadMainMenu()
     {
         yield return new WaitForSecondsRealtime(0.5f);
         AdmobAd.Instance().ShowInterstitialAd();
         SceneManager.LoadScene(0);
         AdsHandler.Instance.LoadAd();
-        StopCoroutine("wait2");
+        StopCoroutine("LoadMainMenu");
     }
 }
