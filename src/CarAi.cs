@@ -7,7 +7,7 @@ public class CarAi : MonoBehaviour
     NavMeshAgent nav;
     AiBallCheck AiBallCheck;
     Rigidbody carRigidbody;
-    BallScript ballS;
+    BallScript ballScript;
     public bool insideD;
     public Transform WheelFL;
     public Transform WheelFR;
@@ -21,7 +21,7 @@ public class CarAi : MonoBehaviour
         carRigidbody = GetComponent<Rigidbody>();
         AiBallCheck = GetComponentInChildren<AiBallCheck>();
         Ball = GameObject.FindGameObjectWithTag("Ball");
-        ballS = Ball.GetComponent<BallScript>();
+        ballScript = Ball.GetComponent<BallScript>();
         nav = GetComponent<NavMeshAgent>();
     }
 
@@ -33,7 +33,7 @@ public class CarAi : MonoBehaviour
         if (AiBallCheck.ballInfront == false)
         {
             carRigidbody.velocity = Vector3.zero;
-            nav.SetDestination(ballS.ballCross.posHair.position);
+            nav.SetDestination(ballScript.ballCross.posHair.position);
 
         }else
         {

@@ -9,10 +9,10 @@ public class CrossHairBall {
 
 	private float rotationSpeed = 30f;
 
-	public CrossHairBall (Quaternion staRotation, Transform pos,Transform trans) {
-		startRotation = staRotation;
-		posHair = pos;
-		transBall = trans;
+	public CrossHairBall (Quaternion rotation, Transform crossHair,Transform ball) {
+		startRotation = rotation;
+		posHair = crossHair;
+		transBall = ball;
 	}
 
 	public void MoveCrossHair () {
